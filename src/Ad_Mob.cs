@@ -1,4 +1,5 @@
 using UnityEngine;
+using Soomla.Store;
 
 public class Ad_Mob : MonoBehaviour {
 
@@ -8,14 +9,15 @@ public class Ad_Mob : MonoBehaviour {
 	static private bool social_active=false;
 
 	/// <summary>
-	/// Only the first instance survives scene loads and initialises SecurePlayerPrefs. Copies
-	/// created by reloading a scene destroy themselves.
+	/// Only the first instance survives scene loads, initialises SecurePlayerPrefs and registers
+	/// the store's purchase event. Copies created by reloading a scene destroy themselves.
 	/// </summary>
 	void Awake(){
 		Screen.sleepTimeout=SleepTimeout.NeverSleep;
 		if (!social_active){
 			DontDestroyOnLoad(this);
 			SecurePlayerPrefs.Init();
+			StoreInventory.OnItemPurchased += (string id) => { if (id=="no_ads") Menu_GUI.PurchaseComplete(); };
 			social_active=true;
 		}else{
 			Destroy(gameObject);

@@ -502,6 +502,7 @@ public class Menu_GUI : MonoBehaviour
     {
         SecurePlayerPrefs.SetInt(Keys.no_ads, 1);
         SecurePlayerPrefs.WriteChannel();
+        Ad_Mob.HideTheBanner();
         myself.new_pos = myself.original_menu_pos;
         myself.margine_sup_death = myself.margine_sup;
         myself.drag_offset = 0f;

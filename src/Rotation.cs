@@ -36,7 +36,7 @@ public class Rotation : BaseAnimation {
 				transform.localPosition=new Vector3(-5,5,0);
 				break;
 			case 1:
-				transform.localPosition=new Vector3(5,-5,0);
+				transform.localPosition=new Vector3(5,5,0);
 				break;
 			case 2:
 				transform.localPosition=new Vector3(5,-5,0);

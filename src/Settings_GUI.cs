@@ -140,8 +140,8 @@ public class Settings_GUI : MonoBehaviour {
 					getBack();
 					return;
 				}
-				// Each toggle row is a band on the right 30% of the screen; the bands overlap by
-				// 1% in height, so a tap on a boundary can flip two settings at once.
+				// Each toggle row is a band on the right 30% of the screen that ends where the
+				// one above begins.
 				if(Input.mousePosition.x > Screen.width * 0.7f && Input.mousePosition.y < Screen.height * 0.8f && Input.mousePosition.y > Screen.height * 0.65f) {
 					AudioManager.PlayEffect(Effects.click);
 					if(bar == 0) {
@@ -155,7 +155,7 @@ public class Settings_GUI : MonoBehaviour {
 						toggle_0.text = small_string+"< GRAPHIC >  </size>";
 					}	
 				}
-				if(Input.mousePosition.x > Screen.width * 0.7f && Input.mousePosition.y < Screen.height * 0.66f && Input.mousePosition.y > Screen.height * 0.51f) {
+				if(Input.mousePosition.x > Screen.width * 0.7f && Input.mousePosition.y < Screen.height * 0.65f && Input.mousePosition.y > Screen.height * 0.51f) {
 					AudioManager.PlayEffect(Effects.click);
 					
 					if(!volume_status) {
@@ -173,7 +173,7 @@ public class Settings_GUI : MonoBehaviour {
 				}
 				// Colours cycle 0, 1, 2, 0; the choice is saved at once even while still locked,
 				// and the locked look is shown instead.
-				if(Input.mousePosition.x > Screen.width * 0.7f && Input.mousePosition.y < Screen.height * 0.52f && Input.mousePosition.y > Screen.height * 0.37) {
+				if(Input.mousePosition.x > Screen.width * 0.7f && Input.mousePosition.y < Screen.height * 0.51f && Input.mousePosition.y > Screen.height * 0.37) {
 					AudioManager.PlayEffect(Effects.click);
 					int i = 0;
 					locked = false;
@@ -209,7 +209,7 @@ public class Settings_GUI : MonoBehaviour {
 					toggle_2.text = small_string+"< "+color_string[i]+" >  </size>";
 					colora(colori[i]);
 				}
-				if(Input.mousePosition.x > Screen.width * 0.7f && Input.mousePosition.y < Screen.height * 0.38f && Input.mousePosition.y > Screen.height * 0.23f) {
+				if(Input.mousePosition.x > Screen.width * 0.7f && Input.mousePosition.y < Screen.height * 0.37f && Input.mousePosition.y > Screen.height * 0.23f) {
 					AudioManager.PlayEffect(Effects.click);
 					
 					// Cycles through the four input modes, wrapping 3 back to 0.

@@ -17,8 +17,8 @@ public class Tunnel : MonoBehaviour {
 	private const int NUMERO_OSTACOLI_0 = 9; 
 	private const int NUMERO_OSTACOLI_1 = 3; 
 	/// <summary>
-	/// Static so reset_static_variables can pick a starting obstacle; it is still 0 on the first
-	/// run when that call happens in Start.
+	/// Static so reset_static_variables can pick a starting obstacle; Start sets it for the track
+	/// before that call.
 	/// </summary>
 	private static int numero_ostacoli = 0; 
 	
@@ -56,9 +56,6 @@ public class Tunnel : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		// Runs before numero_ostacoli is set below, so the first pending_animation uses the
-		// previous value of numero_ostacoli.
-		reset_static_variables();
 		if(Global.current_track == 0) {
 			delay_matrix = delay_matrix_0;
 			numero_ostacoli = 9;
@@ -67,6 +64,8 @@ public class Tunnel : MonoBehaviour {
 			delay_matrix = delay_matrix_1;
 			numero_ostacoli = 3;
 		}
+		// Runs once numero_ostacoli is set, so the first pending_animation is one of this track's.
+		reset_static_variables();
 		tunnel = GameObject.Find("Tunnel").transform;
 		Global.rings = new GameObject[20];
 		cubi_di_riserva = new GameObject[numero_cubi_di_riserva];
@@ -77,6 +76,7 @@ public class Tunnel : MonoBehaviour {
 		for(int i=0; i<20; i++) {
 			// Rings are spaced 10 units apart along z, e.g. ring 3 starts at z = 30.
 			Global.rings[i] = Instantiate(ring_prefab, Vector3.forward * 10 * i, Quaternion.identity) as GameObject;
+			Global.rings[i].transform.parent = transform;
 		}
 		for(int i=0; i<numero_cubi_di_riserva; i++) {
 			cubi_di_riserva[i] = Instantiate(cube_prefab, Vector3.zero, Quaternion.identity) as GameObject;

@@ -1,0 +1,11 @@
+/// <summary>
+/// The settings kept in SecurePlayerPrefs.
+/// </summary>
+public enum Keys {
+	colore,
+	volume,
+	best,
+	no_ads,
+	input,
+	bar
+}
