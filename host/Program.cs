@@ -37,8 +37,10 @@ public class Host {
 			for (int i = 0; i < a; i++) Engine.frame();
 			break;
 		case "tap":
-			run("press " + a + " " + b);
-			run("release");
+			Input.press(a, b);
+			Engine.frame();
+			Input.release();
+			Engine.frame();
 			break;
 		case "press":
 			Input.press(a, b);

@@ -62,7 +62,7 @@ public class Corsa {
 		cubo.transform.parent = anello;
 		Vector3 ultimo = Global.rings[(i + 19) % 20].transform.position;
 
-		for (int f = 0; f < 200 && Global.array_index == i; f++) Gioco.run("frames 1");
+		passa_un_anello();
 		Assert.Equal((i + 1) % 20, Global.array_index);
 		Assert.Equal(ultimo.z + 10, anello.position.z);
 		Assert.Equal(new Vector3(15, 5, 0), anello.GetChild(2).localPosition);
