@@ -48,7 +48,7 @@ public class AudioManager : MonoBehaviour {
 				source1.Play();
 				// The Songs value indexes loop, so it must be 0 or 1.
 				source1.loop=loop[(int)s];
-				source1.volume=3f;
+				source1.volume=volumi[(int)s];
 			}
 		}
 	}

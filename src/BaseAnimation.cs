@@ -38,6 +38,8 @@ public abstract class BaseAnimation : MonoBehaviour {
 			}else if (next_animation_pointer != null){
 				next_animation_pointer.pointed_by=null;
 				first_of_pool=next_animation_pointer;
+			}else{
+				first_of_pool=null;
 			}
 		}
 	}

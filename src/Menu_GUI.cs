@@ -167,6 +167,7 @@ public class Menu_GUI : MonoBehaviour
             {
                 inizio_drag = Input.mousePosition.x;
                 drag_offset = 0;
+                click_ok = true;
             }
             if (Input.GetMouseButton(0))
             {
@@ -207,7 +208,6 @@ public class Menu_GUI : MonoBehaviour
             {
                 new_pos = drag_offset + new_pos;
                 drag_offset = 0;
-                click_ok = true;
             }
         }
     }

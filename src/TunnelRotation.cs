@@ -34,6 +34,11 @@ public class TunnelRotation : BaseAnimation {
 		reset_cube();
 	}
 
+	// A rotation cut short by leaving the scene frees the flag for the next tunnel.
+	void OnDisable() {
+		Global.is_rotating=false;
+	}
+
 	protected override void reset_cube() {
 		Destroy (this);
 	}

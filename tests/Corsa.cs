@@ -92,6 +92,7 @@ public class Corsa {
 		passa_un_anello();
 		Assert.Equal((-1, 0), (Global.after_delay, Global.lunghezza_curva));
 		Assert.True(due.activate);
+		Assert.Null(BaseAnimation.first_of_pool);
 		Assert.Equal(0, Menu_GUI.punteggio);
 	}
 
@@ -132,6 +133,12 @@ public class Corsa {
 			string s = Gioco.tap("PLAY") + Gioco.run("frames 200");
 			Assert.Contains("Colonna", s);
 			Assert.DoesNotContain("Scaletta", s);
+
+			Gioco.menu();
+			GameObject.Find("Tunnel").AddComponent<TunnelRotation>().setup(1);
+			passa_un_anello();
+			Gioco.run("frames 10");
+			Assert.True(Global.is_rotating);
 
 			Gioco.menu();
 			Transform pezzo = Global.rings[(Global.array_index + 10) % 20].transform.GetChild(0);

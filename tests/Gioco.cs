@@ -44,8 +44,8 @@ static class Gioco {
 		return run("tap " + x + " " + m.Groups[3].Value);
 	}
 
-	/// <summary>Slides the menu by dx pixels, letting go below the buttons.</summary>
-	public static void drag(int dx) => run("press 400 240", "move " + (400 + dx) + " 240", "move " + (400 + dx) + " 50", "release");
+	/// <summary>Slides the menu by dx pixels, letting go over the buttons, which a drag does not press.</summary>
+	public static void drag(int dx) => run("press 400 240", "move " + (400 + dx) + " 240", "release");
 
 	/// <summary>In a run, holds the finger still at the centre until the death menu shows.</summary>
 	public static string muori() {
