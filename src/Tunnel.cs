@@ -58,22 +58,22 @@ public class Tunnel : MonoBehaviour {
 	void Start () {
 		if(Global.current_track == 0) {
 			delay_matrix = delay_matrix_0;
-			numero_ostacoli = 9;
+			numero_ostacoli = NUMERO_OSTACOLI_0;
 		}
 		else {
 			delay_matrix = delay_matrix_1;
-			numero_ostacoli = 3;
+			numero_ostacoli = NUMERO_OSTACOLI_1;
 		}
 		// Runs once numero_ostacoli is set, so the first pending_animation is one of this track's.
 		reset_static_variables();
 		tunnel = GameObject.Find("Tunnel").transform;
-		Global.rings = new GameObject[20];
+		Global.rings = new GameObject[Global.RING_NUMBER];
 		cubi_di_riserva = new GameObject[numero_cubi_di_riserva];
 		
 		// Needs numero_ostacoli set first, since the array is sized from it.
 		dictionary = setupFunctionDictionary();
 		
-		for(int i=0; i<20; i++) {
+		for(int i=0; i<Global.RING_NUMBER; i++) {
 			// Rings are spaced 10 units apart along z, e.g. ring 3 starts at z = 30.
 			Global.rings[i] = Instantiate(ring_prefab, Vector3.forward * 10 * i, Quaternion.identity) as GameObject;
 			Global.rings[i].transform.parent = transform;
@@ -82,7 +82,7 @@ public class Tunnel : MonoBehaviour {
 			cubi_di_riserva[i] = Instantiate(cube_prefab, Vector3.zero, Quaternion.identity) as GameObject;
 			// Setting the shader on sharedMaterial changes the material shared by every cube from
 			// this prefab.
-			cubi_di_riserva[i].gameObject.renderer.sharedMaterial.shader = Global.shader;
+			cubi_di_riserva[i].renderer.sharedMaterial.shader = Global.shader;
 			cubi_di_riserva[i].transform.parent = transform;
 			cubi_di_riserva[i].SetActive(false);
 		}
@@ -144,7 +144,7 @@ public class Tunnel : MonoBehaviour {
 		int i;
 		for(int k=0; k<2; k++) {
 			// Uses the two rings just before array_index (18 and 19 steps ahead, modulo 20).
-			i = (Global.array_index + 18 + k) % 20;
+			i = (Global.array_index + 18 + k) % Global.RING_NUMBER;
 			Global.rings[i].GetComponent<Ring>().reset_children_positions();
 			
 			
@@ -177,8 +177,8 @@ public class Tunnel : MonoBehaviour {
 		
 		int direzione_random = Random.Range(0,8);
 		// Offset 19 picks the ring just before array_index in the 20-ring buffer.
-		Global.rings[(Global.array_index + 19) % 20].GetComponent<Ring>().reset_children_positions();
-		GameObject uno = Global.rings[(Global.array_index +19) % 20].transform.GetChild(direzione_random).gameObject;
+		Global.rings[(Global.array_index + 19) % Global.RING_NUMBER].GetComponent<Ring>().reset_children_positions();
+		GameObject uno = Global.rings[(Global.array_index +19) % Global.RING_NUMBER].transform.GetChild(direzione_random).gameObject;
 		uno.AddComponent<LinearTranslation>();
 		LinearTranslation script = uno.GetComponent<LinearTranslation>();
 		
@@ -200,12 +200,12 @@ public class Tunnel : MonoBehaviour {
 		Debug.Log("Rientra");
 		
 		int direzione_random = Random.Range(0,8);
-		Global.rings[(Global.array_index +19) % 20].GetComponent<Ring>().reset_children_positions();
-		GameObject uno = Global.rings[(Global.array_index +19) % 20].transform.GetChild(direzione_random).gameObject;
+		Global.rings[(Global.array_index +19) % Global.RING_NUMBER].GetComponent<Ring>().reset_children_positions();
+		GameObject uno = Global.rings[(Global.array_index +19) % Global.RING_NUMBER].transform.GetChild(direzione_random).gameObject;
 		// Picks the matching child on each of the other three sides, two indices apart modulo 8.
-		GameObject due = Global.rings[(Global.array_index +19) % 20].transform.GetChild((direzione_random + 2) % 8).gameObject;
-		GameObject tre = Global.rings[(Global.array_index +19) % 20].transform.GetChild((direzione_random + 4) % 8).gameObject;
-		GameObject quattro = Global.rings[(Global.array_index +19) % 20].transform.GetChild((direzione_random + 6) % 8).gameObject;
+		GameObject due = Global.rings[(Global.array_index +19) % Global.RING_NUMBER].transform.GetChild((direzione_random + 2) % 8).gameObject;
+		GameObject tre = Global.rings[(Global.array_index +19) % Global.RING_NUMBER].transform.GetChild((direzione_random + 4) % 8).gameObject;
+		GameObject quattro = Global.rings[(Global.array_index +19) % Global.RING_NUMBER].transform.GetChild((direzione_random + 6) % 8).gameObject;
 		
 		uno.AddComponent<LinearTranslation>();
 		LinearTranslation script = uno.GetComponent<LinearTranslation>();
@@ -250,7 +250,7 @@ public class Tunnel : MonoBehaviour {
 		Debug.Log("Proiettili Lenti");
 		
 		//posiziona all'inizio del tunnel
-		int i = (Global.array_index + 19) % 20; //indice dell' array;
+		int i = (Global.array_index + 19) % Global.RING_NUMBER; //indice dell' array;
 		
 		const int distanza = 90;
 		GameObject[] projectiles = new GameObject[4];
@@ -272,12 +272,12 @@ public class Tunnel : MonoBehaviour {
 		
 		// hori randomly swaps which of the first two slots takes the left or right top corner.
 		projectiles[hori].transform.position = pos + new Vector3(-5,5,distanza);
-		projectiles[0 + 1-hori].transform.position = pos + new Vector3(5,5,distanza);
+		projectiles[1-hori].transform.position = pos + new Vector3(5,5,distanza);
 		
 		hori = Random.Range(0,2);
 		
 		projectiles[2 + hori].transform.position = pos + new Vector3(5,-5,distanza);
-		projectiles[0 + 3-hori].transform.position = pos + new Vector3(-5,-5,distanza);
+		projectiles[3-hori].transform.position = pos + new Vector3(-5,-5,distanza);
 		
 		//rando per decidere se si scambiano posizione:
 		if(Random.Range(0,2) == 1) {
@@ -310,7 +310,7 @@ public class Tunnel : MonoBehaviour {
 		Debug.Log("Proiettile veloce");
 		
 		//posiziona all'inizio del tunnel
-		int i = (Global.array_index + 19) % 20; //indice dell' array;
+		int i = (Global.array_index + 19) % Global.RING_NUMBER; //indice dell' array;
 		
 		GameObject[] projectiles = new GameObject[3];
 		int projectiles_index = 0;
@@ -386,7 +386,7 @@ public class Tunnel : MonoBehaviour {
 		
 		for(int i=1; i<3; i++) {
 			// Shifts the last two rings sideways, giving offsets of 18 and 9 for i = 1 and 2.
-			Global.rings[(Global.array_index + 20 - i)%20].transform.position += Global.direzione_curva * (3 - i) * 9;
+			Global.rings[(Global.array_index + Global.RING_NUMBER - i)%Global.RING_NUMBER].transform.position += Global.direzione_curva * (3 - i) * 9;
 		}
 	}
 	
@@ -395,7 +395,7 @@ public class Tunnel : MonoBehaviour {
 		int direzione_random = Random.Range(0,2);
 		// The first pair is on the ring 15 steps ahead, the second pair on the ring 19 steps
 		// ahead.
-		int i = (Global.array_index + 15) % 20;
+		int i = (Global.array_index + 15) % Global.RING_NUMBER;
 		GameObject[] tutto = new GameObject[4];
 		
 		Global.rings[i].GetComponent<Ring>().reset_children_positions();
@@ -403,7 +403,7 @@ public class Tunnel : MonoBehaviour {
 		tutto[0] = Global.rings[i].transform.GetChild(direzione_random).gameObject;
 		tutto[2] = Global.rings[i].transform.GetChild(direzione_random + 4).gameObject;
 		
-		i = (Global.array_index +19) % 20;
+		i = (Global.array_index +19) % Global.RING_NUMBER;
 		
 		Global.rings[i].GetComponent<Ring>().reset_children_positions();
 		
@@ -436,7 +436,7 @@ public class Tunnel : MonoBehaviour {
 	
 	private void rotatore() {
 		Debug.Log("Trio che ruota");
-		int i = (Global.array_index + 19) % 20; //indice dell' array;
+		int i = (Global.array_index + 19) % Global.RING_NUMBER; //indice dell' array;
 		GameObject[] tutto = new GameObject[3];
 		int tutto_index = 0;
 		
@@ -455,9 +455,9 @@ public class Tunnel : MonoBehaviour {
 		
 		
 		for(int j=0; j<3; j++) {
-			// The three cubes go on three consecutive rings, counting back from index i, with +20
-			// so the index stays non-negative.
-			tutto[j].transform.position = Global.rings[(i-j + 20) % 20].transform.position;
+			// The three cubes go on three consecutive rings, counting back from index i, with
+			// RING_NUMBER added so the index stays non-negative.
+			tutto[j].transform.position = Global.rings[(i-j + Global.RING_NUMBER) % Global.RING_NUMBER].transform.position;
 			
 			tutto[j].SetActive(true);
 			tutto[j].AddComponent<Rotation>();
@@ -467,7 +467,7 @@ public class Tunnel : MonoBehaviour {
 			script.direction = direzione;
 			
 			// Parenting to the ring makes the cube follow that ring.
-			tutto[j].transform.parent = Global.rings[(i - j + 20) % 20].transform;
+			tutto[j].transform.parent = Global.rings[(i - j + Global.RING_NUMBER) % Global.RING_NUMBER].transform;
 			
 			script.verso = direzione_rotazione;
 		}
@@ -494,7 +494,7 @@ public class Tunnel : MonoBehaviour {
 		}
 		
 		// A step shifts only the last ring by 10.
-		Global.rings[(Global.array_index + 20 - 1)%20].transform.position += Global.direzione_curva * 10;
+		Global.rings[(Global.array_index + Global.RING_NUMBER - 1)%Global.RING_NUMBER].transform.position += Global.direzione_curva * 10;
 	}
 	
 	
@@ -503,22 +503,22 @@ public class Tunnel : MonoBehaviour {
 		Debug.Log("Colonna");
 		
 		int direzione_random = Random.Range(0,4);
-		Vector3 tmp = Vector3.zero;
+		Vector3 direzione = Vector3.zero;
 		switch(direzione_random) {
 		case 0:
-			tmp = Vector3.down;
+			direzione = Vector3.down;
 			break;
 		case 1:
-			tmp = Vector3.left;
+			direzione = Vector3.left;
 			break;
 		case 2:
-			tmp = Vector3.up;
+			direzione = Vector3.up;
 			break;
 		case 3:
-			tmp = Vector3.right;
+			direzione = Vector3.right;
 			break;
 		}
-		int array_index = (Global.array_index + 19) % 20;
+		int array_index = (Global.array_index + 19) % Global.RING_NUMBER;
 		Global.rings[array_index].GetComponent<Ring>().reset_children_positions();
 		GameObject[] tutto_i = new GameObject[2];
 		for(int i=0; i<2; i++) {
@@ -527,7 +527,7 @@ public class Tunnel : MonoBehaviour {
 			tutto_i[i].AddComponent<LinearTranslation>();
 			LinearTranslation script = tutto_i[i].GetComponent<LinearTranslation>();
 			
-			script.direction = tmp;
+			script.direction = direzione;
 			
 			script.distance = 10;
 			script.speed = 10;

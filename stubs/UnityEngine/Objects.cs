@@ -38,7 +38,6 @@ namespace UnityEngine {
 		public static GameObject Find(string name) => Engine.find(name);
 
 		public Transform transform { get; }
-		public GameObject gameObject => this;
 		public bool activeSelf => active;
 		public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 		public void SetActive(bool value) => active = value;
