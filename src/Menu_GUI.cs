@@ -81,10 +81,10 @@ public class Menu_GUI : MonoBehaviour
         avviso.SetActive(false);
         score.guiText.fontSize = (int)(22 * font_ratio);
         score_base.pixelInset = new Rect(0, -12 * Screen.height / 100F, 21 * Screen.width / 100F, 12 * Screen.height / 100F);
-        score_menu.transform.localPosition = new Vector3(0.5F, 1 - (float)(Screen.height - larghezza_bottone_input) / 3.2F / Screen.height, 0);
+        score_menu.transform.localPosition = new Vector3(0.5F, 1 - (Screen.height - larghezza_bottone_input) / 3.2F / Screen.height, 0);
         score_menu.SetActive(false);
         score_menu.guiText.fontSize = (int)(33 * font_ratio);
-        avviso.transform.localPosition = new Vector3(0.5F, (float)(Screen.height - larghezza_bottone_input) / 3.2F / Screen.height, 0);
+        avviso.transform.localPosition = new Vector3(0.5F, (Screen.height - larghezza_bottone_input) / 3.2F / Screen.height, 0);
         avviso.SetActive(false);
         avviso.guiText.fontSize = (int)(33 * font_ratio);
         punteggio = 0;
