@@ -501,7 +501,7 @@ public class Menu_GUI : MonoBehaviour
     public static void PurchaseComplete()
     {
         SecurePlayerPrefs.SetInt(Keys.no_ads, 1);
-        SecurePlayerPrefs.WriteChannel();
+        SecurePlayerPrefs.Save();
         Ad_Mob.HideTheBanner();
         myself.new_pos = myself.original_menu_pos;
         myself.margine_sup_death = myself.margine_sup;

@@ -158,7 +158,7 @@ public class Move : MonoBehaviour {
 		Menu_GUI.myself.manage_death();
 		if (Menu_GUI.punteggio>SecurePlayerPrefs.GetInt(Keys.best)){
 			SecurePlayerPrefs.SetInt(Keys.best,Menu_GUI.punteggio);
-			SecurePlayerPrefs.WriteChannel();
+			SecurePlayerPrefs.Save();
 		}
 	}
 }

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The game's settings, kept encrypted in PlayerPrefs under the name of their key. Init must run
-/// once before the first read; WriteChannel saves the changes to disk.
+/// once before the first read; Save writes the changes to disk.
 /// </summary>
 public static class SecurePlayerPrefs {
 
@@ -28,7 +28,7 @@ public static class SecurePlayerPrefs {
 		PlayerPrefs.SetString(key.ToString(),cifratura.Encrypt(valore.ToString(),password));
 	}
 
-	public static void WriteChannel(){
+	public static void Save(){
 		PlayerPrefs.Save();
 	}
 }

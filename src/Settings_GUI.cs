@@ -259,7 +259,7 @@ public class Settings_GUI : MonoBehaviour {
 		}
 		
 		// Pending preference writes are flushed here, after the locked colour reset.
-		SecurePlayerPrefs.WriteChannel();
+		SecurePlayerPrefs.Save();
 	}
 	
 	
